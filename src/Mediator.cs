@@ -111,7 +111,7 @@ namespace ObjectQuery
             }
 
             // Resolves a proxy to its real entity class before the type lookup.
-            Type clazz = NHibernateProxyHelper.GetClass(param);
+            Type clazz = NHibernateProxyHelper.GetClassWithoutInitializingProxy(param);
             return GuessType(clazz);
 
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Castle.ActiveRecord;
 using Castle.ActiveRecord.Queries;
 using NHibernate;
-using NHibernate.Expression;
 using ObjectQuery.Property;
 
 namespace ObjectQuery

@@ -1,5 +1,4 @@
 using Castle.ActiveRecord;
-using NHibernate.Expression;
 
 namespace ObjectQuery.Property
 {

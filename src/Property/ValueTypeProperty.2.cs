@@ -6,7 +6,7 @@ namespace ObjectQuery.Property
 	/// Value Type Property.
 	/// </summary>
 	/// <typeparam name="P"></typeparam>
-	public class ValueTypeProperty<P> : ComparableProperty<P>
+	public partial class ValueTypeProperty<P> : ComparableProperty<P>
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ValueTypeProperty&lt;P&gt;"/> class.

@@ -3,20 +3,8 @@ namespace ObjectQuery.Property
 	/// <summary>
 	/// Adds no members. It is the type that Aggregate and ListProperty.Count return.
 	/// </summary>
-	public class ValueTypeProperty<T> : ComparableProperty<T>
+	public partial class ValueTypeProperty<P> : ComparableProperty<P>
 	{
-		#region Ctor
-
-		public ValueTypeProperty()
-		{
-		}
-
-		public ValueTypeProperty(string name)
-            : base(name)
-		{
-		}
-
-		#endregion
 	}
 
 	 
