@@ -21,7 +21,7 @@ namespace ObjectQuery
             // order.
             object[] args = new object[where.ParamList.Count];
             where.ParamList.CopyTo(args, 0);
-            return new SimpleQuery<T>(where.Value, args).Execute();
+            return new SimpleQuery<T>(Hql(where), args).Execute();
         }
 
         public static T FindOne(Expression where)
@@ -29,7 +29,7 @@ namespace ObjectQuery
             object[] args = new object[where.ParamList.Count];
             where.ParamList.CopyTo(args, 0);
             // Fetches every matching row before checking the count.
-            T[] array = new SimpleQuery<T>(where.Value, args).Execute();
+            T[] array = new SimpleQuery<T>(Hql(where), args).Execute();
 
             if (array.Length > 1)
             {
@@ -44,7 +44,7 @@ namespace ObjectQuery
         {
             object[] args = new object[where.ParamList.Count];
             where.ParamList.CopyTo(args, 0);
-            SimpleQuery<T> simpleQuery = new SimpleQuery<T>(where.Value, args);
+            SimpleQuery<T> simpleQuery = new SimpleQuery<T>(Hql(where), args);
             // Limits the fetch to one row. Without an order clause, which row comes first is up to
             // the database.
             simpleQuery.SetQueryRange(1);
@@ -73,7 +73,7 @@ namespace ObjectQuery
                     types[i] = GuessType(param[i]);
                 }
 
-                rowAffected = session.Delete(where.Value, param, types);
+                rowAffected = session.Delete(Hql(where), param, types);
                 // Flush so the deletes are executed before the session is released.
                 session.Flush();
             }
@@ -102,6 +102,14 @@ namespace ObjectQuery
         }
 
         #region Private Methods
+
+        /// <summary>
+        /// Roots the where fragment on T under the alias that AbstractCriteria&lt;T&gt; uses by default.
+        /// </summary>
+        private static string Hql(Expression where)
+        {
+            return string.Format("from {0} as _{0}_ where {1}", typeof(T).Name, where.Value);
+        }
 
         private static IType GuessType(object param)
         {
