@@ -24,10 +24,6 @@ namespace Castle.ActiveRecord
 
     public class ValidationException : Exception
     {
-        public ValidationException(string message)
-            : base(message)
-        {
-        }
     }
 
     public abstract class ActiveRecordBase
