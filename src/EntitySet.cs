@@ -98,15 +98,8 @@ namespace ObjectQuery
 		{
 			if ( Contains(item) )
 			{
-				try
-				{
-					m_List.Remove(item);
-					return true;
-				}
-				catch ( Exception )
-				{
-					return false;
-				}
+				m_List.Remove(item);
+				return true;
 			}
 			else
 			{

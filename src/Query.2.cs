@@ -311,10 +311,16 @@ namespace ObjectQuery
     /// </summary>
     public int Count()
     {
-        // Runs "select count(*)" through FindOne, so any where, group by and having already set
-        // still apply.
-        int count = FindOne<int>(new AbstractProperty<int>("count(*)"));
-        return count;
+        // Runs "select count(*)" on a copy without ordering or range, so any where, group by and
+        // having already set still apply; with a group by each group gives a row, so the rows
+        // are counted.
+        Query<T, R> counted = (Query<T, R>)MemberwiseClone();
+        counted._orderby = string.Empty;
+        counted._first = 0;
+        counted._max = -1;
+        int[] counts = counted.FindAll<int>(new AbstractProperty<int>("count(*)"));
+        if (!string.IsNullOrEmpty(_groupby)) return counts.Length;
+        return counts.Length > 0 ? counts[0] : 0;
     }
     #endregion
 #region FindAll

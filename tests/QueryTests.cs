@@ -51,6 +51,8 @@ namespace Tests
             Assert.Equal(new[] { new object[] { "Ann", 5 }, new object[] { "Bob", 7 }, new object[] { "Ann", 15 } },
                 query.FindAll(c.Name, o.Total));
             Assert.Equal(3, query.Count());
+            Assert.Equal(3, query.SetQueryRange(1, 2).Count());
+            Assert.Equal(2, Query.From(o).GroupBy(o.Customer.Name).Count());
         }
 
         [Fact]
