@@ -120,17 +120,17 @@ namespace ObjectQuery.Property
 		/// A null value becomes "is null", because "= ?" with a null argument would match nothing.
 		/// For a non-nullable value type P, value is never null and the null branch is not taken.
 		/// </summary>
-		public static Expression operator ==(AbstractProperty<P> AbstractProperty, P value)
+		public static Expression operator ==(AbstractProperty<P> property, P value)
 		{
 			if (value == null)
 			{
-				return AbstractProperty.IsNull();
+				return property.IsNull();
 			}
 			else
 			{
 				System.Collections.ArrayList param = new System.Collections.ArrayList();
 				param.Add(value);
-				string v = string.Format("{0} = ?", AbstractProperty._PropertyName);
+				string v = string.Format("{0} = ?", property._PropertyName);
 				return new Expression(param, v);
 			}
 		}
@@ -152,17 +152,17 @@ namespace ObjectQuery.Property
 			}
 		}
 
-		public static Expression operator !=(AbstractProperty<P> AbstractProperty, P value)
+		public static Expression operator !=(AbstractProperty<P> property, P value)
 		{
 			if (value == null)
 			{
-				return AbstractProperty.IsNotNull();
+				return property.IsNotNull();
 			}
 			else
 			{
 				System.Collections.ArrayList param = new System.Collections.ArrayList();
 				param.Add(value);
-				string v = string.Format("{0} != ?", AbstractProperty._PropertyName);
+				string v = string.Format("{0} != ?", property._PropertyName);
 				return new Expression(param, v);
 			}
 		}
@@ -192,28 +192,28 @@ namespace ObjectQuery.Property
 		public Expression In(P[] values)
 		{
 			System.Collections.ArrayList param = new System.Collections.ArrayList();
-			string P2 = string.Empty;
+			string placeholders = string.Empty;
 			foreach (P val in values)
 			{
 				param.Add(val);
-				P2 += ",?";
+				placeholders += ",?";
 			}
-			P2 = P2.TrimStart(new char[] { ',' });
-			string v = string.Format("{0} in ({1})", this._PropertyName, P2);
+			placeholders = placeholders.TrimStart(new char[] { ',' });
+			string v = string.Format("{0} in ({1})", this._PropertyName, placeholders);
 			return new Expression(param, v);
 		}
 
 		public Expression NotIn(P[] values)
 		{
 			System.Collections.ArrayList param = new System.Collections.ArrayList();
-			string P2 = string.Empty;
+			string placeholders = string.Empty;
 			foreach (P val in values)
 			{
 				param.Add(val);
-				P2 += ",?";
+				placeholders += ",?";
 			}
-			P2 = P2.TrimStart(new char[] { ',' });
-			string v = string.Format("{0} not in ({1})", this._PropertyName, P2);
+			placeholders = placeholders.TrimStart(new char[] { ',' });
+			string v = string.Format("{0} not in ({1})", this._PropertyName, placeholders);
 			return new Expression(param, v);
 		}
 

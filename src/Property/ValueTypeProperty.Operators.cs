@@ -35,8 +35,8 @@ namespace ObjectQuery.Property
 			// Builds HQL text rather than computing a value: a property "p" plus 5 gives "(p +
 			// 5)". The value is written with its default string formatting, not bound as a
 			// parameter.
-			string value1 = string.Format("({0} + {1})", property._PropertyName, value);
-			return new ValueTypeProperty<P>(value1);
+			string v = string.Format("({0} + {1})", property._PropertyName, value);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -49,8 +49,8 @@ namespace ObjectQuery.Property
 		{
 			// The parentheses keep nested expressions grouped, e.g. (a + b) * c gives "((a + b) *
 			// c)".
-			string value = string.Format("({0} + {1})", property1._PropertyName, property2._PropertyName);
-			return new ValueTypeProperty<P>(value);
+			string v = string.Format("({0} + {1})", property1._PropertyName, property2._PropertyName);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -63,8 +63,8 @@ namespace ObjectQuery.Property
 		{
 			// Each operator returns a new property and leaves both operands unchanged, so they can
 			// be reused in other expressions.
-			string value1 = string.Format("({0} - {1})", property._PropertyName, value);
-			return new ValueTypeProperty<P>(value1);
+			string v = string.Format("({0} - {1})", property._PropertyName, value);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -75,8 +75,8 @@ namespace ObjectQuery.Property
 		/// <returns></returns>
 		public static ValueTypeProperty<P> operator -(ValueTypeProperty<P> property1, ValueTypeProperty<P> property2)
 		{
-			string value = string.Format("({0} - {1})", property1._PropertyName, property2._PropertyName);
-			return new ValueTypeProperty<P>(value);
+			string v = string.Format("({0} - {1})", property1._PropertyName, property2._PropertyName);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -88,8 +88,8 @@ namespace ObjectQuery.Property
 		public static ValueTypeProperty<P> operator *(ValueTypeProperty<P> property, P value)
 		{
 			// Multiplication follows the same pattern: a property "p" times 3 gives "(p * 3)".
-			string value1 = string.Format("({0} * {1})", property._PropertyName, value);
-			return new ValueTypeProperty<P>(value1);
+			string v = string.Format("({0} * {1})", property._PropertyName, value);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -100,8 +100,8 @@ namespace ObjectQuery.Property
 		/// <returns></returns>
 		public static ValueTypeProperty<P> operator *(ValueTypeProperty<P> property1, ValueTypeProperty<P> property2)
 		{
-			string value = string.Format("({0} * {1})", property1._PropertyName, property2._PropertyName);
-			return new ValueTypeProperty<P>(value);
+			string v = string.Format("({0} * {1})", property1._PropertyName, property2._PropertyName);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -114,8 +114,8 @@ namespace ObjectQuery.Property
 		{
 			// The text is passed to the database as written, so the database's rules for division
 			// apply, including integer division on integer columns.
-			string value1 = string.Format("({0} / {1})", property._PropertyName, value);
-			return new ValueTypeProperty<P>(value1);
+			string v = string.Format("({0} / {1})", property._PropertyName, value);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -126,8 +126,8 @@ namespace ObjectQuery.Property
 		/// <returns></returns>
 		public static ValueTypeProperty<P> operator /(ValueTypeProperty<P> property1, ValueTypeProperty<P> property2)
 		{
-			string value = string.Format("({0} / {1})", property1._PropertyName, property2._PropertyName);
-			return new ValueTypeProperty<P>(value);
+			string v = string.Format("({0} / {1})", property1._PropertyName, property2._PropertyName);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -140,8 +140,8 @@ namespace ObjectQuery.Property
 		{
 			// The value is unboxed to int before formatting, so P must box to an int; any other
 			// underlying type throws InvalidCastException here.
-			string value1 = string.Format("({0} & {1})", property._PropertyName, (int)(object)value);
-			return new ValueTypeProperty<P>(value1);
+			string v = string.Format("({0} & {1})", property._PropertyName, (int)(object)value);
+			return new ValueTypeProperty<P>(v);
 		}
     
 		/// <summary>
@@ -153,8 +153,8 @@ namespace ObjectQuery.Property
 		public static ValueTypeProperty<P> operator &(ValueTypeProperty<P> property1, ValueTypeProperty<P> property2)
 		{
 			// Combining two properties writes both names into the HQL with no cast.
-			string value = string.Format("({0} & {1})", property1._PropertyName, property2._PropertyName);
-			return new ValueTypeProperty<P>(value);
+			string v = string.Format("({0} & {1})", property1._PropertyName, property2._PropertyName);
+			return new ValueTypeProperty<P>(v);
 		}
 	}
 }
