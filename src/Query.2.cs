@@ -38,7 +38,7 @@ namespace ObjectQuery
         /// Where
         /// </summary>
         /// <param name="expression">expression</param>
-        /// <returns>MetaQuery(T, MODE2)</returns>
+        /// <returns>Query(T, R)</returns>
         public Query<T, R> Where(Expression expression)
         {
             // Repeated Where calls are combined with AND through the Expression & operator, so
@@ -59,7 +59,7 @@ namespace ObjectQuery
     /// Sets the query range.
     /// </summary>
     /// <param name="maxResults">The max results.</param>
-    /// <returns>MetaQuery(T, MODE2)</returns>
+    /// <returns>Query(T, R)</returns>
         public Query<T, R> SetQueryRange(int maxResults)
         {
             _max = maxResults;
@@ -71,7 +71,7 @@ namespace ObjectQuery
     /// </summary>
     /// <param name="firstResult">The first result.</param>
     /// <param name="maxResults">The max results.</param>
-    /// <returns>MetaQuery(T, MODE2)</returns>
+    /// <returns>Query(T, R)</returns>
         public Query<T, R> SetQueryRange(int firstResult, int maxResults)
         {
             _first = firstResult;
@@ -85,7 +85,7 @@ namespace ObjectQuery
     /// Orders the by.
     /// </summary>
     /// <param name="orders">The orders.</param>
-    /// <returns>MetaQuery(T, MODE2)</returns>
+    /// <returns>Query(T, R)</returns>
         public Query<T, R> OrderBy(AbstractProperty orders)
         {
             // Each call appends a leading comma; CreateQuery trims the outer commas, so OrderBy(a)
@@ -98,7 +98,7 @@ namespace ObjectQuery
     /// Orders the by.
     /// </summary>
     /// <param name="orders">The orders.</param>
-    /// <returns>MetaQuery(T, MODE2)</returns>
+    /// <returns>Query(T, R)</returns>
         public Query<T, R> OrderBy(params AbstractProperty[] orders)
         {
 			// An empty array leaves the ordering unchanged.
@@ -114,7 +114,7 @@ namespace ObjectQuery
     /// Groups the by.
     /// </summary>
     /// <param name="groups">The groups.</param>
-    /// <returns>MetaQuery(T, MODE2)</returns>
+    /// <returns>Query(T, R)</returns>
         public Query<T, R> GroupBy(AbstractProperty groups)
         {
             // Same comma scheme as OrderBy; columns accumulate across calls in call order.
@@ -126,7 +126,7 @@ namespace ObjectQuery
     /// Groups the by.
     /// </summary>
     /// <param name="groups">The groups.</param>
-    /// <returns>MetaQuery(T, MODE2)</returns>
+    /// <returns>Query(T, R)</returns>
         public Query<T, R> GroupBy(params AbstractProperty[] groups)
         {
             foreach (AbstractProperty group in groups)
@@ -331,8 +331,7 @@ namespace ObjectQuery
         public R[] FindAll()
         {
             SimpleQuery query = CreateQuery();
-            R[] rResult = (R[])ActiveRecordBase.ExecuteQuery(query);
-            return rResult;
+            return (R[])ActiveRecordBase.ExecuteQuery(query);
         }
 
     /// <summary>
@@ -344,8 +343,7 @@ namespace ObjectQuery
         public S[] FindAll<S>(AbstractProperty<S> select)
         {
             SimpleQuery query = CreateQuery<S>(select);
-            S[] result = (S[])ActiveRecordBase.ExecuteQuery(query);
-            return result;    
+            return (S[])ActiveRecordBase.ExecuteQuery(query);
         }
     
     /// <summary>
@@ -358,8 +356,7 @@ namespace ObjectQuery
             // Several selected columns come back as one object[] per row, in the order given in
             // select.
             SimpleQuery query = CreateQuery<object[]>(select);
-            object result = ActiveRecordBase.ExecuteQuery(query);
-            return (object[][])result;
+            return (object[][])ActiveRecordBase.ExecuteQuery(query);
         }
         #endregion
     /// <summary>
@@ -372,23 +369,23 @@ namespace ObjectQuery
             SimpleQuery simpleQuery = CreateQuery(select);
             // Appends each bound value after the HQL, numbered @1, @2... in binding order, where
             // first and having second.
-            string columns = "\r\n";
+            string parameters = "\r\n";
             int paramsNo = 1;
             if (_where != null)
             {
                 foreach (object o in _where.ParamList)
                 {
-                    columns += string.Format("\r\n @{0} = {1}", paramsNo++, o);
+                    parameters += string.Format("\r\n @{0} = {1}", paramsNo++, o);
                 }
             }
             if (_having != null)
             {
                 foreach (object o in _having.ParamList)
                 {
-                    columns += string.Format("\r\n @{0} = {1}", paramsNo++, o);
+                    parameters += string.Format("\r\n @{0} = {1}", paramsNo++, o);
                 }
             }
-            return simpleQuery.Query + columns;
+            return simpleQuery.Query + parameters;
         }
     }
 }
