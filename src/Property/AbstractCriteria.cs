@@ -20,7 +20,8 @@ namespace ObjectQuery.Property
         
         /// <summary>
         /// Initializes a new instance of the <see cref="AbstractCriteria&lt;T&gt;"/> class.
-        /// </summary>        /// <param name="path">The path.</param>
+        /// </summary>
+        /// <param name="path">The path.</param>
         protected AbstractCriteria(string path):base(path)
         { 
             // The path is also passed to the base class as this property's name, so the criteria
